@@ -1,0 +1,9 @@
+namespace Fresher.TinySiteWatcherSE.Types
+{
+	public enum SiteSettingsValidatableControls
+	{
+		SoundFile,
+		EmailAddress,
+		Url
+	}
+}
