@@ -17,10 +17,10 @@ namespace SiteWatch.Example
 
 			var settings = SettingsStandard.CreateDefaults();
 			var email = Array.Find(args, arg => arg.Contains("@"));
+			var defaults = settings.Defaults;
 			var sites = new List<SettingsStandardSite>();
 			foreach (var url in Array.FindAll(args, arg => !arg.Contains("@")))
 			{
-				var defaults = settings.Defaults;
 				var siteSettings = new SiteSettings(defaults.Interval, defaults.AlertMethod, defaults.AlertSoundFile, defaults.CheckMethod, defaults.Email);
 				if (email != null)
 				{
