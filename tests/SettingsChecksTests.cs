@@ -39,6 +39,10 @@ namespace SiteWatch.Tests
 
 			settings.Defaults.Email = "watcher@example.com";
 			Assert.True(SettingsStandard.IsValid(settings));
+			settings.Defaults.Email = "jane-doe+alerts@mail.my-site.example.com";
+			Assert.True(SettingsStandard.IsValid(settings));
+			settings.Defaults.Email = "jane|doe@example.com";
+			Assert.False(SettingsStandard.IsValid(settings));
 		}
 
 		[Fact]
@@ -49,6 +53,8 @@ namespace SiteWatch.Tests
 
 			Assert.NotEqual("secret", settings.SmtpSettings.SmtpPassword);
 			Assert.Equal("secret", settings.SmtpSettings.DecryptedPassword);
+			settings.SmtpSettings.SmtpPassword = string.Empty;
+			Assert.Equal(string.Empty, settings.SmtpSettings.DecryptedPassword);
 			Assert.True(SettingsStandard.IsValid(settings));
 
 			settings.SmtpSettings.SmtpUser = string.Empty;

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Fresher.TinySiteWatcherSE.Tools;
 using Fresher.TinySiteWatcherSE.Types;
 using Xunit;
@@ -35,6 +36,29 @@ namespace SiteWatch.Tests
 		{
 			Assert.Equal("<a>" + Environment.NewLine + "  <b>x</b>" + Environment.NewLine + "</a>", XmlPrettyPrint.FormatXml("<a><b>x</b></a>"));
 			Assert.Equal(string.Empty, XmlPrettyPrint.FormatXml("<a><b>"));
+		}
+
+		[Fact]
+		public void FileEncryptionRoundTripsIntoLongerExistingFiles()
+		{
+			var plain = Path.GetTempFileName();
+			var encrypted = Path.GetTempFileName();
+			var decrypted = Path.GetTempFileName();
+			try
+			{
+				File.WriteAllText(plain, "watch list");
+				File.WriteAllText(encrypted, new string('x', 100));
+				File.WriteAllText(decrypted, new string('x', 100));
+				EncryptionHelper.Encrypt(plain, encrypted, "key");
+				EncryptionHelper.Decrypt(encrypted, decrypted, "key");
+				Assert.Equal("watch list", File.ReadAllText(decrypted));
+			}
+			finally
+			{
+				File.Delete(plain);
+				File.Delete(encrypted);
+				File.Delete(decrypted);
+			}
 		}
 
 		[Fact]

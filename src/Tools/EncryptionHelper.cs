@@ -129,8 +129,8 @@ namespace Fresher.TinySiteWatcherSE.Tools {
     // Encrypt a file into another file using a password 
     public static void Encrypt(string fileIn, string fileOut, string Password) {
       // First we are going to open the file streams 
-      FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-      FileStream fsOut = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);
+      using FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
+      using FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
 
       // Then we are going to derive a Key and an IV from the
       // Password and create an algorithm 
@@ -284,8 +284,8 @@ namespace Fresher.TinySiteWatcherSE.Tools {
     // Decrypt a file into another file using a password 
     public static void Decrypt(string fileIn, string fileOut, string Password) {
       // First we are going to open the file streams 
-      FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-      FileStream fsOut = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);
+      using FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
+      using FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
 
       // Then we are going to derive a Key and an IV from
       // the Password and create an algorithm 

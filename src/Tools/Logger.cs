@@ -20,7 +20,7 @@ namespace Fresher.TinySiteWatcherSE.Tools
 				_applicationHasErrored = false;
 				var exe = Assembly.GetExecutingAssembly();
 				var exeLocation = exe.Location;
-				_fileName = string.Format(Path.Combine(Path.GetDirectoryName(exeLocation), string.Format("TSWSE_Log_{0}.log", DateTime.Now.ToString("yyyyMMddHHmmss"))));
+				_fileName = Path.Combine(Path.GetDirectoryName(exeLocation), string.Format("TSWSE_Log_{0}.log", DateTime.Now.ToString("yyyyMMddHHmmss")));
       }
       catch (Exception ex)
       {

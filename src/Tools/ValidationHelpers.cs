@@ -6,7 +6,7 @@ namespace Fresher.TinySiteWatcherSE.Tools
 	{
 		internal static bool IsValidEmailAddress(string email)
 		{
-			const string pattern = @"^[a-z][a-z|0-9|]*([_][a-z|0-9]+)*([.][a-z|0-9]+([_][a-z|0-9]+)*)?@[a-z][a-z|0-9|]*\.([a-z][a-z|0-9]*(\.[a-z][a-z|0-9]*)?)$";
+			const string pattern = @"^[a-z][a-z0-9+-]*([_][a-z0-9+-]+)*([.][a-z0-9+-]+([_][a-z0-9+-]+)*)?@[a-z][a-z0-9-]*(\.[a-z][a-z0-9-]*)+$";
 
 			var match = Regex.Match(email.Trim(), pattern, RegexOptions.IgnoreCase);
 

@@ -92,7 +92,7 @@ namespace Fresher.TinySiteWatcherSE.Types
       get
       {
         var exeLocation = Assembly.GetExecutingAssembly().Location;
-        var result = string.Format(Path.Combine(Path.GetDirectoryName(exeLocation), "TSW_SE.xml"));
+        var result = Path.Combine(Path.GetDirectoryName(exeLocation), "TSW_SE.xml");
       
 	      return result;
       }

@@ -38,7 +38,7 @@ namespace Fresher.TinySiteWatcherSE.Types
 			}
 			catch
 			{
-				return EncryptionHelper.Decrypt(string.Empty, Password);
+				return string.Empty;
 			}
 		}
 
