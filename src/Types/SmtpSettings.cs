@@ -7,7 +7,7 @@ namespace Fresher.TinySiteWatcherSE.Types
 	[Serializable]
 	public class SmtpSettings
 	{
-		private const string Password = "TSW_SE";
+		private const string EncryptionPassword = "TSW_SE";
 
 		public SmtpSettings() { }
 
@@ -22,11 +22,11 @@ namespace Fresher.TinySiteWatcherSE.Types
 		{
 			try
 			{
-				return EncryptionHelper.Encrypt(value, Password);
+				return EncryptionHelper.Encrypt(value, EncryptionPassword);
 			}
 			catch
 			{
-				return EncryptionHelper.Encrypt(string.Empty, Password);
+				return EncryptionHelper.Encrypt(string.Empty, EncryptionPassword);
 			}
 		}
 
@@ -34,7 +34,7 @@ namespace Fresher.TinySiteWatcherSE.Types
 		{
 			try
 			{
-				return EncryptionHelper.Decrypt(encrypted, Password);
+				return EncryptionHelper.Decrypt(encrypted, EncryptionPassword);
 			}
 			catch
 			{
