@@ -24,8 +24,8 @@ namespace Fresher.TinySiteWatcherSE.Tools
 				throw new ArgumentException(string.Format("The type {0} is not an enum, or not a Flags enumeration", t.FullName));
 
 			Array values = Enum.GetValues(typeof(T));
-			var flagArray = (T[])(values);
-			var intArray = (int[])(values);
+			var flagArray = (T[])values;
+			var intArray = (int[])values;
 
 			for (var i = 0; i < intArray.Length; i++)
 			{

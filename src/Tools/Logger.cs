@@ -18,8 +18,7 @@ namespace Fresher.TinySiteWatcherSE.Tools
       try
       {
 				_applicationHasErrored = false;
-				var exe = Assembly.GetExecutingAssembly();
-				var exeLocation = exe.Location;
+				var exeLocation = Assembly.GetExecutingAssembly().Location;
 				_fileName = Path.Combine(Path.GetDirectoryName(exeLocation), string.Format("TSWSE_Log_{0}.log", DateTime.Now.ToString("yyyyMMddHHmmss")));
       }
       catch (Exception ex)

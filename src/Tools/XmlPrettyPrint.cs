@@ -35,8 +35,7 @@ namespace Fresher.TinySiteWatcherSE.Tools
           var sReader = new StreamReader(mStream);
 
           //Extract the text from the StreamReader.
-          String xmlOutput = sReader.ReadToEnd();
-          result = xmlOutput;
+          result = sReader.ReadToEnd();
         }
         catch (XmlException)
         {

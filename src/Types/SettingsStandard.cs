@@ -92,9 +92,7 @@ namespace Fresher.TinySiteWatcherSE.Types
       get
       {
         var exeLocation = Assembly.GetExecutingAssembly().Location;
-        var result = Path.Combine(Path.GetDirectoryName(exeLocation), "TSW_SE.xml");
-      
-	      return result;
+        return Path.Combine(Path.GetDirectoryName(exeLocation), "TSW_SE.xml");
       }
     }
 
@@ -106,7 +104,7 @@ namespace Fresher.TinySiteWatcherSE.Types
 
   	public static SettingsStandard CreateDefaults()
 		{
-      var result = new SettingsStandard(
+      return new SettingsStandard(
                         new SiteSettings(
                           CheckIntervals.QuarterHour, 
                           AlertMethods.PlaySound | AlertMethods.FlashWindow | AlertMethods.ShowPopup, 
@@ -123,8 +121,6 @@ namespace Fresher.TinySiteWatcherSE.Types
                         new SmtpSettings(),
                         5 * 3000,
                         10 * 1000);
-
-			return result;
 		}
 		
 		/// <summary>Determines if there is any settings in the settings file</summary>
@@ -165,9 +161,7 @@ namespace Fresher.TinySiteWatcherSE.Types
 
 		public void Save()
     {
-    	var xml = Xml;
-
-			File.WriteAllText(SettingsFilename, xml, Encoding.Unicode);
+			File.WriteAllText(SettingsFilename, Xml, Encoding.Unicode);
 
 			Logger.AddMessage("Log file saved:" + Environment.NewLine + SettingsFilename);
     }
@@ -176,9 +170,7 @@ namespace Fresher.TinySiteWatcherSE.Types
 		{
 			get
 			{
-				var pre = XmlSerializationHelpers.SerializeToXml(this);
-				var nice = XmlPrettyPrint.FormatXml(pre);
-				return nice;
+				return XmlPrettyPrint.FormatXml(XmlSerializationHelpers.SerializeToXml(this));
 			}
 		}
 
@@ -214,16 +206,12 @@ namespace Fresher.TinySiteWatcherSE.Types
 			var defaultsAreOkay = SiteSettings.IsValid(settings.Defaults);
 			var smtpAreOkay = SmtpSettings.IsValid(settings.SmtpSettings);
 
-			var result = defaultsAreOkay && smtpAreOkay;
-
-			return result;
+			return defaultsAreOkay && smtpAreOkay;
 		}
 
 		public static SiteSettingsValidatableControls[] GetValidationErrors(SettingsStandard settings)
 		{
-			var errors = SiteSettings.GetValidationErrors(settings.Defaults);
-
-			return errors;
+			return SiteSettings.GetValidationErrors(settings.Defaults);
 		}
 	}
 }
